@@ -1,0 +1,14 @@
+// Stand-in for Il2CppInterop's managed view of an Il2Cpp array.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Il2CppInterop.Runtime.InteropTypes.Arrays
+{
+    public class Il2CppReferenceArray<T>(T[] items) : IEnumerable<T>
+    {
+        public int Length => items.Length;
+        public T this[int index] => items[index];
+        public IEnumerator<T> GetEnumerator() => ((IEnumerable<T>)items).GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => items.GetEnumerator();
+    }
+}
