@@ -31,15 +31,13 @@ namespace PVZ_Fusion_RU.Patches
             return font;
         }
         /// <summary>
-        /// The asset is created only on the call that loads the font. If getFont() ran first, font
-        /// is already set, this branch is skipped, and fontAsset stays null.
+        /// The asset is created from getFont() on any call that finds none yet.
         /// </summary>
         public static TMP_FontAsset getFontAsset()
         {
-            if (font == null)
+            if (fontAsset == null)
             {
-                font = loadFontFromFile();
-                fontAsset = TMP_FontAsset.CreateFontAsset(font);
+                fontAsset = TMP_FontAsset.CreateFontAsset(getFont());
             }
             return fontAsset;
         }
@@ -55,16 +53,13 @@ namespace PVZ_Fusion_RU.Patches
             Log.LogInfo(bundlePath);
             if (File.Exists(bundlePath))
             {
-                UnityEngine.Il2CppAssetBundleManager.LoadFromFile(bundlePath);
-                var assetBundles = UnityEngine.Il2CppAssetBundleManager.GetAllLoadedAssetBundles();
-                // Only the first loaded bundle is read. If another bundle was loaded earlier, that
-                // one is searched for the font instead.
-                if (assetBundles.Length > 0)
+                var assetBundle = UnityEngine.Il2CppAssetBundleManager.LoadFromFile(bundlePath);
+                if (assetBundle != null)
                 {
-                    var assets = assetBundles[0].LoadAll();
+                    var assets = assetBundle.LoadAll();
                     // The asset name must match the font's name inside the bundle exactly, or the
                     // result is null.
-                    var customFont = assetBundles[0].Load<Font>("Briannetod Modified");
+                    var customFont = assetBundle.Load<Font>("Briannetod Modified");
 
                     return customFont;
                 }

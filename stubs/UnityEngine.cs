@@ -76,19 +76,6 @@ namespace UnityEngine
 
     public static class Il2CppAssetBundleManager
     {
-        private static readonly List<Il2CppAssetBundle> loaded = new();
-
-        public static Il2CppAssetBundle LoadFromFile(string path)
-        {
-            if (!File.Exists(path))
-            {
-                return null;
-            }
-            var bundle = new Il2CppAssetBundle(File.ReadAllLines(path));
-            loaded.Add(bundle);
-            return bundle;
-        }
-
-        public static Il2CppReferenceArray<Il2CppAssetBundle> GetAllLoadedAssetBundles() => new(loaded.ToArray());
+        public static Il2CppAssetBundle LoadFromFile(string path) => File.Exists(path) ? new Il2CppAssetBundle(File.ReadAllLines(path)) : null;
     }
 }
