@@ -19,9 +19,7 @@ namespace UnityEngine
         public T GetComponent<T>() where T : Component => gameObject.components.OfType<T>().FirstOrDefault();
     }
 
-    public class Behaviour : Component { }
-
-    public class MonoBehaviour : Behaviour { }
+    public class MonoBehaviour : Component { }
 
     public class Transform : Component
     {
