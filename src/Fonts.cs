@@ -82,8 +82,7 @@ namespace PVZ_Fusion_RU.Patches
             var textTransform = __instance.transform.FindChild("SceneText");
             if (textTransform != null){
                 StringStore.TranslateTextUI(textTransform.GetComponent<TextMeshProUGUI>());
-                var textTransformChild = textTransform.transform.FindChild("SceneText");
-                StringStore.TranslateTransform(textTransform.transform.FindChild("SceneText"));
+                StringStore.TranslateTransform(textTransform.FindChild("SceneText"));
             }
         }
     }
