@@ -56,12 +56,10 @@ namespace PVZ_Fusion_RU.Patches
                 var assetBundle = UnityEngine.Il2CppAssetBundleManager.LoadFromFile(bundlePath);
                 if (assetBundle != null)
                 {
-                    var assets = assetBundle.LoadAll();
+                    assetBundle.LoadAll();
                     // The asset name must match the font's name inside the bundle exactly, or the
                     // result is null.
-                    var customFont = assetBundle.Load<Font>("Briannetod Modified");
-
-                    return customFont;
+                    return assetBundle.Load<Font>("Briannetod Modified");
                 }
             }
             return null;
